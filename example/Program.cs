@@ -65,7 +65,7 @@ public static class Program
     // Calls the method behind the named button if the screen shows that button.
     public static bool Press(MainMenu menu, string button)
     {
-        Func<bool> shown = () => true;
+        GameObject shown = null;
         Action press;
         switch (button)
         {
@@ -73,15 +73,15 @@ public static class Program
             case "previous": press = menu.Previous; break;
             case "play": press = menu.Play; break;
             case "exit": press = menu.Exit; break;
-            case "buy": press = menu.Buy; shown = () => menu.bikePurchaseMenu.activeSelf; break;
-            case "speed": press = menu.UpgradeSpeed; shown = () => menu.speedUpgradeBtn.gameObject.activeSelf; break;
-            case "handling": press = menu.UpgradeHangling; shown = () => menu.handlingUpgradeBtn.gameObject.activeSelf; break;
-            case "fuel": press = menu.UpgradeFuel; shown = () => menu.fuelUpgradeBtn.gameObject.activeSelf; break;
+            case "buy": press = menu.Buy; shown = menu.bikePurchaseMenu; break;
+            case "speed": press = menu.UpgradeSpeed; shown = menu.speedUpgradeBtn.gameObject; break;
+            case "handling": press = menu.UpgradeHangling; shown = menu.handlingUpgradeBtn.gameObject; break;
+            case "fuel": press = menu.UpgradeFuel; shown = menu.fuelUpgradeBtn.gameObject; break;
             default:
                 Console.WriteLine("Unknown: " + button + " (next, previous, buy, play, speed, handling, fuel, exit, wait SECONDS)");
                 return false;
         }
-        if (!shown())
+        if (shown != null && !shown.activeSelf)
         {
             Console.WriteLine("The " + button + " button is not shown");
             return false;

@@ -1,12 +1,9 @@
 // Stand-in for the Unity engine: scene objects and their components, without rendering.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class GameObject
     {
         public readonly string name;
-        private readonly List<Component> components = new List<Component>();
 
         public GameObject(string name = "GameObject")
         {
@@ -26,7 +23,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T { gameObject = this };
-            components.Add(component);
             if (component is MonoBehaviour behaviour)
             {
                 Engine.Add(behaviour);
