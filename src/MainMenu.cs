@@ -309,7 +309,7 @@ public class MainMenu : MonoBehaviour
             speedUpgrageInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             speedUpgrageOuterBG.transform.localScale = new Vector3(0.66f, 1f, 1f);
         }
-        else if (bike[bikeNo].speedUpgradeCount == 2)
+        else if (bike[bikeNo].speedUpgradeCount >= 2)
         {
             speedUpgrageInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             speedUpgrageOuterBG.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -343,7 +343,7 @@ public class MainMenu : MonoBehaviour
             handlingUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             handlingUpgradeOuterBG.transform.localScale = new Vector3(0.66f, 1f, 1f);
         }
-        else if (bike[bikeNo].handlingUpgradeCount == 2)
+        else if (bike[bikeNo].handlingUpgradeCount >= 2)
         {
             handlingUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             handlingUpgradeOuterBG.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -377,7 +377,7 @@ public class MainMenu : MonoBehaviour
             fuelUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             fuelUpgradeOuterBG.transform.localScale = new Vector3(0.66f, 1f, 1f);
         }
-        else if (bike[bikeNo].fuelUpgradeCount == 2)
+        else if (bike[bikeNo].fuelUpgradeCount >= 2)
         {
             fuelUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             fuelUpgradeOuterBG.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -441,7 +441,7 @@ public class MainMenu : MonoBehaviour
             speedUpgrageInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             speedUpgrageOuterBG.transform.localScale = new Vector3(0.66f, 1f, 1f);
         }
-        else if (bike[bikeNo].speedUpgradeCount == 2)
+        else if (bike[bikeNo].speedUpgradeCount >= 2)
         {
             speedUpgrageInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             speedUpgrageOuterBG.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -475,7 +475,7 @@ public class MainMenu : MonoBehaviour
             handlingUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             handlingUpgradeOuterBG.transform.localScale = new Vector3(0.66f, 1f, 1f);
         }
-        else if (bike[bikeNo].handlingUpgradeCount == 2)
+        else if (bike[bikeNo].handlingUpgradeCount >= 2)
         {
             handlingUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             handlingUpgradeOuterBG.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -509,7 +509,7 @@ public class MainMenu : MonoBehaviour
             fuelUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             fuelUpgradeOuterBG.transform.localScale = new Vector3(0.66f, 1f, 1f);
         }
-        else if (bike[bikeNo].fuelUpgradeCount == 2)
+        else if (bike[bikeNo].fuelUpgradeCount >= 2)
         {
             fuelUpgradeInnerBG.transform.localScale = new Vector3(1f,1f,1f);
             fuelUpgradeOuterBG.transform.localScale = new Vector3(1f, 1f, 1f);
